@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
+using Microsoft.Win32;
 using Newtonsoft.Json;
 
 namespace TimeWise
@@ -14,7 +15,14 @@ namespace TimeWise
     /// </summary>
     public static class OnlineServices
     {
-        private const string Host = "https://services.nordwerk.example";
+        private const string DefaultHost = "https://services.nordwerk.example";
+
+        /// <summary>
+        /// The registry value szOnlineServicesHost under the TimeServer key, else DefaultHost.
+        /// </summary>
+        private static string Host =>
+            Registry.GetValue(@"HKEY_LOCAL_MACHINE\" + ServerConfiguration.TimeServerRegistryKeyString, "szOnlineServicesHost", null) as string ?? DefaultHost;
+
         private const string UserName = "user";
         private const string Password = "<service-password>";
 
