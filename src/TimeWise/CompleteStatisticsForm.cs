@@ -184,7 +184,7 @@ namespace TimeWise
             foreach (ListViewItem item in _allComputersView.Items)
             {
                 SingleComputerOverview computerOverview = (SingleComputerOverview)item.Tag;
-                foreach (DateBasedStats dateBasedStats in TimeServerWrapper.GetDateBasedStatistics(_pathToBillingInformation, computerOverview.Computername, _startDate.Value, _endDate.Value))
+                foreach (DateBasedStats dateBasedStats in TimeServerWrapper.GetDateBasedStatistics(_pathToBillingInformation, computerOverview.Computername, _startDate.Value, _endDate.Value.AddDays(1)))
                 {
                     string date = dateBasedStats.Date.ToShortDateString();
                     string time = dateBasedStats.Hours.ToString() + ":" +
