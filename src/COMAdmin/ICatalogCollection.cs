@@ -14,6 +14,11 @@ namespace COMAdmin
 	[ComImport, Guid("6EB22872-8A19-11D0-81B6-00A0C9231C29")]
 	public interface ICatalogCollection : IEnumerable
 	{
+		[DispId(-4)]
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		[return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType = "System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
+		new IEnumerator GetEnumerator();
+
 		[DispId(1)]
 		object this[[In] int lIndex]  
 		{ 
@@ -37,6 +42,10 @@ namespace COMAdmin
 		[return: MarshalAs(UnmanagedType.IDispatch)] 
 		[DispId(1610743812), MethodImpl(MethodImplOptions.InternalCall)]
 		object Add();
+
+		[DispId(2)]
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		void Populate();
 
 		[DispId(3)]
 		[MethodImpl(MethodImplOptions.InternalCall)]

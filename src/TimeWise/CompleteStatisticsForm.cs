@@ -133,7 +133,7 @@ namespace TimeWise
                 }
                 else
                 {
-                    string filename = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\TimeWiseBeleg - " + DateTime.Now.ToShortDateString() + ".txt";
+                    string filename = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\TimeWiseBeleg - " + DateTime.Now.ToString("dd.MM.yyyy") + ".txt";
                     StreamWriter file = new StreamWriter(filename, false, Encoding.Unicode);
                     file.Write(beleg);
                     file.Close();
@@ -174,8 +174,11 @@ namespace TimeWise
             TimeServerStatisticInfo statisticInfo = _timeServerWrapper.GetStatistics();
             StringBuilder beleg = new StringBuilder("TimeWise Beleg vom: " + DateTime.Now.ToShortDateString());
 
-            ContactInfoForm form = new ContactInfoForm();
-            form.ShowDialog(this);
+            using ContactInfoForm form = new ContactInfoForm();
+            if (form.ShowDialog(this) != DialogResult.OK)
+            {
+                return null;
+            }
             beleg.Append(" Für: ").Append(form.ContactInfo);
             beleg.Append(Environment.NewLine).Append("===========================================================================").Append(Environment.NewLine);
             beleg.Append("Start: ").Append(_startDate.Value).Append("   Ende: ").Append(_endDate.Value).Append(Environment.NewLine);

@@ -50,7 +50,7 @@ namespace TimeWise
 				
 				// CreateSubKey creates the key when it is absent and opens it writable, so missing
 				// write access to the machine hive ends in the catch below.
-				RegistryKey TimeClientRegKey = Registry.LocalMachine.CreateSubKey(@"Software\DIE\TimeWise\1.0\TimeClient");
+				using RegistryKey TimeClientRegKey = Registry.LocalMachine.CreateSubKey(@"Software\DIE\TimeWise\1.0\TimeClient");
 				if ( TimeClientRegKey != null )
 				{
 					// The casts expect DWORD values; a value stored with another type throws and
@@ -96,7 +96,7 @@ namespace TimeWise
 				int fListenOnEveryNic		= 0;
 				int nPortNumber				= 6000;
 				
-				RegistryKey TimeClientRegKey = Registry.LocalMachine.CreateSubKey(@"Software\DIE\TimeWise\1.0\TimeServer");
+				using RegistryKey TimeClientRegKey = Registry.LocalMachine.CreateSubKey(@"Software\DIE\TimeWise\1.0\TimeServer");
 				if ( TimeClientRegKey != null )
 				{
 					fIsAutoShutdown			= (int)TimeClientRegKey.GetValue("fIsAutoShutdown", 0);
@@ -128,7 +128,7 @@ namespace TimeWise
 			// Save Client Configuration
 			try
 			{
-				RegistryKey TimeClientRegKey = Registry.LocalMachine.CreateSubKey(@"Software\DIE\TimeWise\1.0\TimeClient");
+				using RegistryKey TimeClientRegKey = Registry.LocalMachine.CreateSubKey(@"Software\DIE\TimeWise\1.0\TimeClient");
 				if ( TimeClientRegKey != null )
 				{
 					TimeClientRegKey.SetValue("fIsNetworkSetup",		_clientConnectNonLocal.Checked	? 1 : 0);
@@ -144,7 +144,7 @@ namespace TimeWise
 			// Save Server Configuration
 			try
 			{
-				RegistryKey TimeClientRegKey = Registry.LocalMachine.CreateSubKey(@"Software\DIE\TimeWise\1.0\TimeServer");
+				using RegistryKey TimeClientRegKey = Registry.LocalMachine.CreateSubKey(@"Software\DIE\TimeWise\1.0\TimeServer");
 				if ( TimeClientRegKey != null )
 				{
 					TimeClientRegKey.SetValue("fIsAutoShutdown",		_suspendServerAtFixedTime.Checked ? 1 : 0);

@@ -21,6 +21,7 @@ namespace TimeWise
 
 		private void ButtonOkClick(object sender, EventArgs e)
 		{
+			DialogResult = DialogResult.OK;
 			Close();
 		}
 

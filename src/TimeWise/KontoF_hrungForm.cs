@@ -1,4 +1,6 @@
 using System;
+using System.Security.Cryptography;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -88,10 +90,11 @@ namespace TimeWise
 
 			try
 			{
-				// Gespeicherten Benutzername und Passwort abrufen
-				var regKey = Registry.LocalMachine.OpenSubKey(PasswordKey);
+				// Gespeicherten Benutzername und Passwort abrufen; nur dieser Windows-Benutzer kann sie entschlüsseln
+				using var regKey = Registry.LocalMachine.OpenSubKey(PasswordKey);
 
-				var combinedPassword = regKey?.GetValue(PasswordValueName, null) as string;
+				var protectedPassword = regKey?.GetValue(PasswordValueName, null) as byte[];
+				var combinedPassword = protectedPassword == null ? null : Encoding.UTF8.GetString(ProtectedData.Unprotect(protectedPassword, null, DataProtectionScope.CurrentUser));
 
 				if (!string.IsNullOrEmpty(combinedPassword))
 				{
@@ -200,16 +203,17 @@ namespace TimeWise
         /// <param name="e">Ein Windows-Ereignis.</param>
         private void ButtonOkClick(object sender, EventArgs e)
 		{
-			// Benutzername und Passwort abspeichern
+			// Benutzername und Passwort für diesen Windows-Benutzer verschlüsselt abspeichern
 
 			try
 			{
-				var subKey = Registry.LocalMachine.CreateSubKey(PasswordKey);
+				using var subKey = Registry.LocalMachine.CreateSubKey(PasswordKey);
 
-				subKey?.SetValue(PasswordValueName, _usernameTextBox.Text + "," +
+				subKey?.SetValue(PasswordValueName, ProtectedData.Protect(Encoding.UTF8.GetBytes(
+										     _usernameTextBox.Text + "," +
 										     _passwordTextBox1.Text + "," +
 										     _passwordTextBox2.Text + "," +
-										     _passwordTextBox3.Text);
+										     _passwordTextBox3.Text), null, DataProtectionScope.CurrentUser));
 			}
 			catch
 			{

@@ -62,8 +62,9 @@ namespace TimeWise
             Hide();
 
             // Cleanup removes this handler again. Until then, a logoff or shutdown ends the
-            // session through Cleanup.
-            Microsoft.Win32.SystemEvents.SessionEnding += new Microsoft.Win32.SessionEndingEventHandler(SystemEventsSessionEnding);
+            // session through Cleanup. SessionEnded comes only once the logoff can no longer be
+            // cancelled.
+            Microsoft.Win32.SystemEvents.SessionEnded += new Microsoft.Win32.SessionEndedEventHandler(SystemEventsSessionEnded);
             // The tray text refresh and the auto-pause check run only on this tick, so the pause
             // can begin up to 30 minutes after the set time.
             updateTrayIconTimer = new Timer
@@ -77,7 +78,7 @@ namespace TimeWise
         }
         #endregion
 
-        private void SystemEventsSessionEnding(object sender, Microsoft.Win32.SessionEndingEventArgs e)
+        private void SystemEventsSessionEnded(object sender, Microsoft.Win32.SessionEndedEventArgs e)
         {
             Cleanup();
         }
@@ -296,7 +297,7 @@ namespace TimeWise
         }
 
         /// <summary>
-        /// This can run twice, on session ending and then on Exit. The null check ends the session
+        /// This can run twice, on session end and then on Exit. The null check ends the session
         /// only once, while the listener Stop is repeated each time.
         /// </summary>
         private void Cleanup()
@@ -307,7 +308,7 @@ namespace TimeWise
             {
                 timeServerWrapper.TerminateSession();
                 timeServerWrapper = null;
-                Microsoft.Win32.SystemEvents.SessionEnding -= SystemEventsSessionEnding;
+                Microsoft.Win32.SystemEvents.SessionEnded -= SystemEventsSessionEnded;
             }
         }
 
@@ -385,7 +386,8 @@ namespace TimeWise
 
                 screenSaverListener.Stop();
 
-                IServerConfiguration serverConfiguration = ServerConfiguration.GetCurrent(Registry.LocalMachine.CreateSubKey(@"Software\DIE\TimeWise\1.0\TimeServer"));
+                using var timeServerKey = Registry.LocalMachine.CreateSubKey(@"Software\DIE\TimeWise\1.0\TimeServer");
+                IServerConfiguration serverConfiguration = ServerConfiguration.GetCurrent(timeServerKey);
                 if (!timeServerWrapper.TryBeginSession(serverConfiguration))
                 {
                     MessageBox.Show("Der Server konnte nicht neu gestartet werden. Die veränderten Einstellungen machen sich daher erst nach dem nächsten Anmelden am System bemerkbar.");
@@ -413,7 +415,8 @@ namespace TimeWise
             _zeitEintragenToolStripMenuItem.Enabled = false;
             // Settings are re-read on each use, so the billing folder follows the current registry
             // value.
-            IServerConfiguration serverConfiguration = ServerConfiguration.GetCurrent(Registry.LocalMachine.CreateSubKey(@"Software\DIE\TimeWise\1.0\TimeServer"));
+            using var timeServerKey = Registry.LocalMachine.CreateSubKey(@"Software\DIE\TimeWise\1.0\TimeServer");
+            IServerConfiguration serverConfiguration = ServerConfiguration.GetCurrent(timeServerKey);
             var usedCodesManager = new UsedCodesManager(serverConfiguration.PathToBillingInformation);
 
             AddTimeByPhoneForm addForm = new AddTimeByPhoneForm(timeServerWrapper, usedCodesManager);
@@ -428,7 +431,7 @@ namespace TimeWise
         {
             _zeitAustragenToolStripMenuItem.Enabled = false;
             RemoveTimeByPhoneForm removeForm = new RemoveTimeByPhoneForm(timeServerWrapper);
-            removeForm.Show();
+            removeForm.ShowDialog();
 
             UpdateTrayIconText();
             _zeitAustragenToolStripMenuItem.Enabled = true;
@@ -436,7 +439,8 @@ namespace TimeWise
 
         private void AusführlicheStatistikAnzeigenClick(object sender, EventArgs e)
         {
-            var serverConfiguration = ServerConfiguration.GetCurrent(Registry.LocalMachine.CreateSubKey(@"Software\DIE\TimeWise\1.0\TimeServer"));
+            using var timeServerKey = Registry.LocalMachine.CreateSubKey(@"Software\DIE\TimeWise\1.0\TimeServer");
+            var serverConfiguration = ServerConfiguration.GetCurrent(timeServerKey);
 
             CompleteStatisticsForm completeStatisticsForm = new CompleteStatisticsForm(serverConfiguration.PathToBillingInformation, timeServerWrapper);
             completeStatisticsForm.ShowDialog();

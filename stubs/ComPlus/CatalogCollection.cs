@@ -35,6 +35,13 @@ namespace COMAdmin
 		}
 
 		/// <summary>
+		/// The items here are the whole catalog, so there is nothing to read again.
+		/// </summary>
+		public void Populate()
+		{
+		}
+
+		/// <summary>
 		/// The saved subscribers get their calls through the SynchronizationContext current here.
 		/// Throws when there is no X display.
 		/// </summary>

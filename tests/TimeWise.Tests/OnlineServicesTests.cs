@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using OnlineServicesStub;
@@ -82,10 +83,12 @@ namespace TimeWise.Tests
 		}
 
 		[Fact]
-		public void TheCredentialsAreRememberedForTheNextOpening()
+		public void TheCredentialsAreRememberedEncryptedForTheNextOpening()
 		{
 			var form = NewKontoFührungForm(new TimeServerWrapper(), "IJKL");
 			Billing.Call(form, "ButtonOkClick", null, EventArgs.Empty);
+			var stored = (byte[])Registry.GetValue(TimeServerKey, "szPassword2", null);
+			Assert.DoesNotContain("IJKL", Encoding.UTF8.GetString(stored));
 
 			var next = new KontoFührungForm(new TimeServerWrapper());
 			Billing.Call(next, "OnLoad", EventArgs.Empty);

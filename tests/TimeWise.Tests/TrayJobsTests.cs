@@ -70,7 +70,11 @@ namespace TimeWise.Tests
 			Billing.Call(form, "OnLoad", EventArgs.Empty);
 			Assert.Equal(new[] { "PC1|0|0|3" }, Rows(Billing.Field<ListView>(form, "_allComputersView")));
 
-			Billing.WhenOpen<ContactInfoForm>(f => Billing.Field<TextBox>(f, "_contactInfoTextBox").Text = "Kunde Meier");
+			Billing.WhenOpen<ContactInfoForm>(f =>
+			{
+				Billing.Field<TextBox>(f, "_contactInfoTextBox").Text = "Kunde Meier";
+				Billing.Call(f, "ButtonOkClick", null, EventArgs.Empty);
+			});
 			var receipt = (string)Billing.Call(form, "GetBelegString");
 			Assert.EndsWith("Für: Kunde Meier", receipt.Split('\n')[0].TrimEnd());
 			Assert.Contains("PC1\t" + DateTime.Today.ToShortDateString() + "\t0:0:3", receipt);
