@@ -46,17 +46,17 @@ namespace TimeWise
 				int IsNetworkSetup = 0;
 				int csMaxTimeout = 20;
 				int nPortNumber = 6000;
-				string szServerName = "127.0.0.1";
+				string szServerName = ServerConfiguration.DefaultServerName;
 				
 				// CreateSubKey creates the key when it is absent and opens it writable, so missing
 				// write access to the machine hive ends in the catch below.
-				using RegistryKey TimeClientRegKey = Registry.LocalMachine.CreateSubKey(@"Software\DIE\TimeWise\1.0\TimeClient");
+				using RegistryKey TimeClientRegKey = Registry.LocalMachine.CreateSubKey(ServerConfiguration.TimeClientRegistryKeyString);
 				if ( TimeClientRegKey != null )
 				{
 					// The casts expect DWORD values; a value stored with another type throws and
 					// is reported by the catch.
-					IsNetworkSetup		= (int)TimeClientRegKey.GetValue("fIsNetworkSetup", 0);
-					csMaxTimeout		= (int)TimeClientRegKey.GetValue("csMaxTimeout", 20);
+					IsNetworkSetup		= (int)TimeClientRegKey.GetValue(ServerConfiguration.IsNetworkSetupString, 0);
+					csMaxTimeout		= (int)TimeClientRegKey.GetValue(ServerConfiguration.MaxTimeoutString, 20);
 					// Keeps the timeout inside the control's 0..60 range, because setting Value
 					// outside Minimum/Maximum throws. The port has no such check, so a stored port
 					// outside 1024..24000 throws before the server name is shown.
@@ -64,8 +64,8 @@ namespace TimeWise
 					{
 						csMaxTimeout = 20;
 					}
-					nPortNumber			= (int)TimeClientRegKey.GetValue("nPortNumber", 6000);
-					szServerName		= (string)TimeClientRegKey.GetValue("szServerName", "127.0.0.1");
+					nPortNumber			= (int)TimeClientRegKey.GetValue(ServerConfiguration.PortNumberString, 6000);
+					szServerName		= (string)TimeClientRegKey.GetValue(ServerConfiguration.ServerNameString, ServerConfiguration.DefaultServerName);
 				}
 				// Only 1 selects the network option; any other stored value counts as local.
 				if ( IsNetworkSetup == 1 )
@@ -96,16 +96,16 @@ namespace TimeWise
 				int fListenOnEveryNic		= 0;
 				int nPortNumber				= 6000;
 				
-				using RegistryKey TimeClientRegKey = Registry.LocalMachine.CreateSubKey(@"Software\DIE\TimeWise\1.0\TimeServer");
-				if ( TimeClientRegKey != null )
+				using RegistryKey TimeServerRegKey = Registry.LocalMachine.CreateSubKey(ServerConfiguration.TimeServerRegistryKeyString);
+				if ( TimeServerRegKey != null )
 				{
-					fIsAutoShutdown			= (int)TimeClientRegKey.GetValue("fIsAutoShutdown", 0);
-					nHourShutdown			= (int)TimeClientRegKey.GetValue("nHourShutdown", 23);
-					nMinShutdown			= (int)TimeClientRegKey.GetValue("nMinShutdown", 59);
-					nSecShutdown			= (int)TimeClientRegKey.GetValue("nSecShutdown", 0);
-					fShutdownOnScreenSaver	= (int)TimeClientRegKey.GetValue("fShutdownOnScreenSaver", 0);
-					fListenOnEveryNic		= (int)TimeClientRegKey.GetValue("fListenOnEveryNic", 0);
-					nPortNumber				= (int)TimeClientRegKey.GetValue("nPortNumber", 6000);
+					fIsAutoShutdown			= (int)TimeServerRegKey.GetValue(ServerConfiguration.IsAutoShutdownString, 0);
+					nHourShutdown			= (int)TimeServerRegKey.GetValue(ServerConfiguration.HourShutdownString, 23);
+					nMinShutdown			= (int)TimeServerRegKey.GetValue(ServerConfiguration.MinuteShutdownString, 59);
+					nSecShutdown			= (int)TimeServerRegKey.GetValue(ServerConfiguration.SecondShutdownString, 0);
+					fShutdownOnScreenSaver	= (int)TimeServerRegKey.GetValue(ServerConfiguration.ShutdownOnScreenSaverString, 0);
+					fListenOnEveryNic		= (int)TimeServerRegKey.GetValue(ServerConfiguration.ListenOnEveryNicString, 0);
+					nPortNumber				= (int)TimeServerRegKey.GetValue(ServerConfiguration.PortNumberString, 6000);
 				}
 				_serverPort.Value						= nPortNumber;
 				_suspendServerOnScreenSaver.Checked		= (fShutdownOnScreenSaver == 1);
@@ -128,13 +128,13 @@ namespace TimeWise
 			// Save Client Configuration
 			try
 			{
-				using RegistryKey TimeClientRegKey = Registry.LocalMachine.CreateSubKey(@"Software\DIE\TimeWise\1.0\TimeClient");
+				using RegistryKey TimeClientRegKey = Registry.LocalMachine.CreateSubKey(ServerConfiguration.TimeClientRegistryKeyString);
 				if ( TimeClientRegKey != null )
 				{
-					TimeClientRegKey.SetValue("fIsNetworkSetup",		_clientConnectNonLocal.Checked	? 1 : 0);
-					TimeClientRegKey.SetValue("csMaxTimeout",			(int)_clientsTimeoutTime.Value);
-					TimeClientRegKey.SetValue("nPortNumber",			(int)_clientsServerPort.Value);
-					TimeClientRegKey.SetValue("szServerName",			_clientsServerName.Text);
+					TimeClientRegKey.SetValue(ServerConfiguration.IsNetworkSetupString,		_clientConnectNonLocal.Checked	? 1 : 0);
+					TimeClientRegKey.SetValue(ServerConfiguration.MaxTimeoutString,			(int)_clientsTimeoutTime.Value);
+					TimeClientRegKey.SetValue(ServerConfiguration.PortNumberString,			(int)_clientsServerPort.Value);
+					TimeClientRegKey.SetValue(ServerConfiguration.ServerNameString,			_clientsServerName.Text);
 				}
 			}
             catch (Exception Ex)
@@ -144,16 +144,16 @@ namespace TimeWise
 			// Save Server Configuration
 			try
 			{
-				using RegistryKey TimeClientRegKey = Registry.LocalMachine.CreateSubKey(@"Software\DIE\TimeWise\1.0\TimeServer");
-				if ( TimeClientRegKey != null )
+				using RegistryKey TimeServerRegKey = Registry.LocalMachine.CreateSubKey(ServerConfiguration.TimeServerRegistryKeyString);
+				if ( TimeServerRegKey != null )
 				{
-					TimeClientRegKey.SetValue("fIsAutoShutdown",		_suspendServerAtFixedTime.Checked ? 1 : 0);
-					TimeClientRegKey.SetValue("nHourShutdown",			_serverShutdownTime.Value.Hour);
-					TimeClientRegKey.SetValue("nMinShutdown",			_serverShutdownTime.Value.Minute);
-					TimeClientRegKey.SetValue("nSecShutdown",			_serverShutdownTime.Value.Second);
-					TimeClientRegKey.SetValue("fShutdownOnScreenSaver",	_suspendServerOnScreenSaver.Checked	? 1 : 0);
-					TimeClientRegKey.SetValue("fListenOnEveryNic",		_serverListensLocalOnly.Checked		? 0 : 1);
-					TimeClientRegKey.SetValue("nPortNumber",			(int)_serverPort.Value);
+					TimeServerRegKey.SetValue(ServerConfiguration.IsAutoShutdownString,		_suspendServerAtFixedTime.Checked ? 1 : 0);
+					TimeServerRegKey.SetValue(ServerConfiguration.HourShutdownString,			_serverShutdownTime.Value.Hour);
+					TimeServerRegKey.SetValue(ServerConfiguration.MinuteShutdownString,			_serverShutdownTime.Value.Minute);
+					TimeServerRegKey.SetValue(ServerConfiguration.SecondShutdownString,			_serverShutdownTime.Value.Second);
+					TimeServerRegKey.SetValue(ServerConfiguration.ShutdownOnScreenSaverString,	_suspendServerOnScreenSaver.Checked	? 1 : 0);
+					TimeServerRegKey.SetValue(ServerConfiguration.ListenOnEveryNicString,		_serverListensLocalOnly.Checked		? 0 : 1);
+					TimeServerRegKey.SetValue(ServerConfiguration.PortNumberString,			(int)_serverPort.Value);
 				}
 			}
             catch (Exception Ex)

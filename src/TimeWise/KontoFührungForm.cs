@@ -13,7 +13,7 @@ namespace TimeWise
 	/// </summary>
 	public class KontoFührungForm : Form
 	{
-		private const string PasswordKey = @"Software\DIE\TimeWise\1.0\TimeServer";
+		private const string PasswordKey = ServerConfiguration.TimeServerRegistryKeyString;
 		private const string PasswordValueName = "szPassword2";
 
 		private readonly TimeServerWrapper _timeServerWrapper;

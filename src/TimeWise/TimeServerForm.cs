@@ -130,7 +130,7 @@ namespace TimeWise
             {
                 // CreateSubKey opens or creates the key with write access under HKLM. Any
                 // exception it throws, such as missing rights, ends startup here.
-                key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\DIE\TimeWise\1.0\TimeServer");
+                key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(ServerConfiguration.TimeServerRegistryKeyString);
             }
             catch (Exception exc)
             {
@@ -386,7 +386,7 @@ namespace TimeWise
 
                 screenSaverListener.Stop();
 
-                using var timeServerKey = Registry.LocalMachine.CreateSubKey(@"Software\DIE\TimeWise\1.0\TimeServer");
+                using var timeServerKey = Registry.LocalMachine.CreateSubKey(ServerConfiguration.TimeServerRegistryKeyString);
                 IServerConfiguration serverConfiguration = ServerConfiguration.GetCurrent(timeServerKey);
                 if (!timeServerWrapper.TryBeginSession(serverConfiguration))
                 {
@@ -415,7 +415,7 @@ namespace TimeWise
             _zeitEintragenToolStripMenuItem.Enabled = false;
             // Settings are re-read on each use, so the billing folder follows the current registry
             // value.
-            using var timeServerKey = Registry.LocalMachine.CreateSubKey(@"Software\DIE\TimeWise\1.0\TimeServer");
+            using var timeServerKey = Registry.LocalMachine.CreateSubKey(ServerConfiguration.TimeServerRegistryKeyString);
             IServerConfiguration serverConfiguration = ServerConfiguration.GetCurrent(timeServerKey);
             var usedCodesManager = new UsedCodesManager(serverConfiguration.PathToBillingInformation);
 
@@ -439,7 +439,7 @@ namespace TimeWise
 
         private void AusführlicheStatistikAnzeigenClick(object sender, EventArgs e)
         {
-            using var timeServerKey = Registry.LocalMachine.CreateSubKey(@"Software\DIE\TimeWise\1.0\TimeServer");
+            using var timeServerKey = Registry.LocalMachine.CreateSubKey(ServerConfiguration.TimeServerRegistryKeyString);
             var serverConfiguration = ServerConfiguration.GetCurrent(timeServerKey);
 
             CompleteStatisticsForm completeStatisticsForm = new CompleteStatisticsForm(serverConfiguration.PathToBillingInformation, timeServerWrapper);
