@@ -392,7 +392,7 @@ namespace TimeWise
             var timeBlocks = _timeServerWrapper.GetTimeBlockSnapshots();
 			foreach (var timeBlock in timeBlocks)
 			{
-				var endDate = ((DateTime) timeBlock.EndDate).ToShortDateString();
+				var endDate = timeBlock.EndDate.ToShortDateString();
 				var hour = timeBlock.Hours.ToString();
 
 				var item = new ListViewItem(new[]
@@ -447,7 +447,7 @@ namespace TimeWise
 
 			try
 			{
-                OnlineServices.DepositHours(UserName, Password, numHours, (DateTime) timeBlock.EndDate);
+                OnlineServices.DepositHours(UserName, Password, numHours, timeBlock.EndDate);
 
                 _localBlocksListView.Items.Clear();
 

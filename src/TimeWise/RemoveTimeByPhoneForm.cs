@@ -43,7 +43,7 @@ namespace TimeWise
 
 		private void UpdateTimeBlocksView()
 		{
-			object [] blockSnapshots = _timeServerWrapper.GetTimeBlockSnapshots();
+			TimeBlockSnapshotInfo[] blockSnapshots = _timeServerWrapper.GetTimeBlockSnapshots();
 			foreach(TimeBlockSnapshotInfo timeBlockSnapshot in blockSnapshots)
 			{
 				ListViewItem newItem = new ListViewItem( 

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.CompilerServices;
-using Microsoft.CSharp.RuntimeBinder;
 using COMAdmin;
 using SensEvents;
 

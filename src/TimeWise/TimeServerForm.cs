@@ -266,14 +266,13 @@ namespace TimeWise
                 if (version == null)
                     throw new InvalidOperationException("Unknown Version");
 
-                var buildVersionInfo = version;
                 var startDate = new System.DateTime(2000, 1, 1);
 
                 // The value of Build is the number of days since January 1, 2000.
-                int addDays = buildVersionInfo.Build;
+                int addDays = version.Build;
 
                 // The value of Revision*2 is the number of seconds since midnight.
-                int addSeconds = buildVersionInfo.Revision * 2;
+                int addSeconds = version.Revision * 2;
 
                 // Only the date is returned. For example, Revision 21600 adds 43200 seconds
                 // (noon), which ToShortDateString drops.
