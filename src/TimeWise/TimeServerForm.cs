@@ -154,13 +154,13 @@ namespace TimeWise
                     // TimeWise BlockInformation.data exists.
                     string programFilesDir = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
                     string diePath = programFilesDir + @"\DIE\TimeWise";
-                    string pathToBillingInformationsCode = diePath + @"\BillingInformation";
+                    string defaultPathToBillingInformations = diePath + @"\BillingInformation";
                     
-                    if (System.IO.File.Exists(pathToBillingInformationsCode + @"\TimeWise BlockInformation.data"))
+                    if (System.IO.File.Exists(defaultPathToBillingInformations + @"\TimeWise BlockInformation.data"))
                     {
                         try
                         {
-                            key.SetValue("szPathToBillingInformation", pathToBillingInformationsCode);
+                            key.SetValue("szPathToBillingInformation", defaultPathToBillingInformations);
                         }
                         catch (Exception)
                         {
